@@ -157,6 +157,7 @@ namespace MotornoiseAnalyzeHelper
             int smallGear = (int)smallTeethNud.Value;
             listView.BeginUpdate();
             listView.Items.Clear();
+            dictionary.Clear();
 
             // Detached while items are re-added so each checked item does not write back into the
             // profiles and queue another refresh.
@@ -210,6 +211,7 @@ namespace MotornoiseAnalyzeHelper
                 item.Checked = profile.Enabled;
 
                 listView.Items.Add(item);
+                dictionary.Add(item, profile);
             }
             listView.EndUpdate();
             listView.ItemChecked += listView_ItemChecked;
