@@ -81,6 +81,8 @@ namespace MotornoiseAnalyzeHelper
             };
 
             spectrogram.Owner = this;
+            this.Activated += mainWindowActivated;
+            spectrogram.Activated += subWindowActivated;
             this.FormClosing += (s, e) => { e.Cancel = false; };
             // These run alongside the handlers above and the designer's
             // enabledCheckBox_CheckedChanged. Unlike those above, they also cover the async box
