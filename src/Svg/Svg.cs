@@ -36,7 +36,7 @@ namespace Svg
             sb.AppendLine("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"no\"?>");
             sb.AppendLine("<svg");
             sb.AppendLine(String.Format(
-                "xmlns=\"http://www.w3.org/2000/svg\" width=\"{0}px\" height=\"{1}px\" viewBox=\"0 0 {0} {1}\" version=\"1.1\" id=\"SVGRoot\">",
+                "xmlns=\"http://www.w3.org/2000/svg\" xmlns:inkscape=\"http://www.inkscape.org/namespaces/inkscape\" width=\"{0}px\" height=\"{1}px\" viewBox=\"0 0 {0} {1}\" version=\"1.1\" id=\"SVGRoot\">",
                 width.ToString(), height.ToString()));
             // An empty layer list still produces a valid, empty svg element.
             foreach (SvgLayer layer in layers)

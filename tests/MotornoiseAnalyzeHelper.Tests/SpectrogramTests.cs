@@ -91,6 +91,7 @@ namespace MotornoiseAnalyzeHelper.Tests
             Ui.Drop(form, Ui.TempFile("p.txt", "BeginGearnoiseFrequency\t400\nEndGearnoiseFrequency\t800\ngn\t1\t1\t0\tGear one\n"));
             Ui.Call(form, "exportSvgButton_Click", form, System.EventArgs.Empty);
             string svg = Clipboard.GetText();
+            System.Xml.Linq.XDocument.Parse(svg);
             int width = spectrogram.Bitmap.Width / 2;
             double b = spectrogram.GetPositionY(400), e = spectrogram.GetPositionY(800);
             Assert.Contains("<rect id=\"background\" x=\"0\" y=\"0\" width=\"" + width + "\"", svg);
