@@ -30,7 +30,7 @@ namespace MotornoiseAnalyzeHelper
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.wavFilenameLabel = new System.Windows.Forms.Label();
-            this.listtenButton = new System.Windows.Forms.Button();
+            this.listenButton = new System.Windows.Forms.Button();
             this.reloadButton = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
@@ -81,12 +81,12 @@ namespace MotornoiseAnalyzeHelper
             resources.ApplyResources(this.wavFilenameLabel, "wavFilenameLabel");
             this.wavFilenameLabel.Name = "wavFilenameLabel";
             // 
-            // listtenButton
+            // listenButton
             // 
-            resources.ApplyResources(this.listtenButton, "listtenButton");
-            this.listtenButton.Name = "listtenButton";
-            this.listtenButton.UseVisualStyleBackColor = true;
-            this.listtenButton.Click += new System.EventHandler(this.listenButton_Click);
+            resources.ApplyResources(this.listenButton, "listenButton");
+            this.listenButton.Name = "listenButton";
+            this.listenButton.UseVisualStyleBackColor = true;
+            this.listenButton.Click += new System.EventHandler(this.listenButton_Click);
             // 
             // reloadButton
             // 
@@ -428,7 +428,7 @@ namespace MotornoiseAnalyzeHelper
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.smallTeethNud);
             this.Controls.Add(this.reloadButton);
-            this.Controls.Add(this.listtenButton);
+            this.Controls.Add(this.listenButton);
             this.Controls.Add(this.wavFilenameLabel);
             this.Controls.Add(this.listView);
             this.KeyPreview = true;
@@ -456,7 +456,7 @@ namespace MotornoiseAnalyzeHelper
 
         #endregion
         private System.Windows.Forms.Label wavFilenameLabel;
-        private System.Windows.Forms.Button listtenButton;
+        private System.Windows.Forms.Button listenButton;
         private System.Windows.Forms.Button reloadButton;
         private ExtendedControls.SafeNumericUpDown smallTeethNud;
         private ExtendedControls.SafeNumericUpDown bgnGearFreqNud;

@@ -525,16 +525,16 @@ namespace MotornoiseAnalyzeHelper
             {
                 LoadProfileFile(path);
 
-                if (File.Exists(ChangeExtention(path, ".wav")))
-                    LoadWaveFile(ChangeExtention(path, ".wav"));
+                if (File.Exists(ChangeExtension(path, ".wav")))
+                    LoadWaveFile(ChangeExtension(path, ".wav"));
             }
             else if (type.Contains(".wav"))
             {
                 LoadWaveFile(path);
-                if (File.Exists(ChangeExtention(path, ".txt")))
-                    LoadProfileFile(ChangeExtention(path, ".txt"));
-                if (File.Exists(ChangeExtention(path, ".csv")))
-                    LoadProfileFile(ChangeExtention(path, ".csv"));
+                if (File.Exists(ChangeExtension(path, ".txt")))
+                    LoadProfileFile(ChangeExtension(path, ".txt"));
+                if (File.Exists(ChangeExtension(path, ".csv")))
+                    LoadProfileFile(ChangeExtension(path, ".csv"));
             }
         }
 
@@ -577,9 +577,9 @@ namespace MotornoiseAnalyzeHelper
             valueChanged(this, EventArgs.Empty);
         }
 
-        private static string ChangeExtention(string path, string extention)
+        private static string ChangeExtension(string path, string extension)
         {
-            return Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + extention);
+            return Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + extension);
         }
 
         private WaveModifier loadWave(string path)
@@ -730,7 +730,7 @@ namespace MotornoiseAnalyzeHelper
             layer = new Svg.SvgLayer("Background");
             var background = new Svg.SvgElement("rect");
             background.Attributes.Add("id", "background");
-            background.Attributes.AddRectancle(new Rectangle(0, 0, width, height));
+            background.Attributes.AddRectangle(new Rectangle(0, 0, width, height));
             background.Styles.Add("fill", ColorTranslator.ToHtml(Color.White));
             layer.SvgElements.Add(background);
             svg.Layers.Add(layer);

@@ -145,7 +145,7 @@ namespace Svg
         /// Goes through the RectangleF overload, so integer and float rectangles produce the same
         /// four keys.
         /// </summary>
-        public void AddRectancle(Rectangle rect)
+        public void AddRectangle(Rectangle rect)
         {
             AddRectangleF(rect);
         }
