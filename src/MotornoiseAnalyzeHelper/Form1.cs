@@ -177,7 +177,7 @@ namespace MotornoiseAnalyzeHelper
             foreach (var profile in freqProfileList)
             {
                 // A divisor of 0 makes this ratio infinite in double arithmetic.
-                double mMultiDivi = (double)profile.Multiplier.Value / profile.Divisor.Value;
+                double mMultiDivi = profile.Multiplier.Value / profile.Divisor.Value;
                 switch (profile.Type)
                 {
                     case NoiseType.Motor:
