@@ -440,8 +440,7 @@ namespace MotornoiseAnalyzeHelper
                 }
                 catch
                 {
-                    // A missing column 3 or "N" with no "|step" lands here as a single profile
-                    // with sideband 0.
+                    // A missing column 3 lands here as a single profile with sideband 0.
                     p.Sideband = 0;
                     parameters.Add(addParam(p));
                 }
