@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Drawing;
+using System.Globalization;
 
 namespace Svg
 {
@@ -154,10 +155,10 @@ namespace Svg
         /// </summary>
         public void AddRectangleF(RectangleF rect)
         {
-            parameters.Add(new KeyValuePair<String, String>("x", rect.X.ToString()));
-            parameters.Add(new KeyValuePair<String, String>("y", rect.Y.ToString()));
-            parameters.Add(new KeyValuePair<String, String>("width", rect.Width.ToString()));
-            parameters.Add(new KeyValuePair<String, String>("height", rect.Height.ToString()));
+            parameters.Add(new KeyValuePair<String, String>("x", rect.X.ToString(CultureInfo.InvariantCulture)));
+            parameters.Add(new KeyValuePair<String, String>("y", rect.Y.ToString(CultureInfo.InvariantCulture)));
+            parameters.Add(new KeyValuePair<String, String>("width", rect.Width.ToString(CultureInfo.InvariantCulture)));
+            parameters.Add(new KeyValuePair<String, String>("height", rect.Height.ToString(CultureInfo.InvariantCulture)));
         }
 
         public abstract override string ToString();
@@ -176,7 +177,7 @@ namespace Svg
         /// </summary>
         public void AddLinePath(PointF begin, PointF end)
         {
-            String[] strs = {begin.X.ToString(), begin.Y.ToString(), end.X.ToString(), end.Y.ToString()};
+            String[] strs = {begin.X.ToString(CultureInfo.InvariantCulture), begin.Y.ToString(CultureInfo.InvariantCulture), end.X.ToString(CultureInfo.InvariantCulture), end.Y.ToString(CultureInfo.InvariantCulture)};
             parameters.Add(new KeyValuePair<String, String>("d", String.Format("M {0},{1} {2},{3}", strs)));
         }
 

@@ -89,13 +89,16 @@ namespace MotornoiseAnalyzeHelper.Tests
             var form = Ui.Start();
             var spectrogram = Shown(form);
             Ui.Drop(form, Ui.TempFile("p.txt", "BeginGearnoiseFrequency\t400\nEndGearnoiseFrequency\t800\ngn\t1\t1\t0\tGear one\n"));
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             Ui.Call(form, "exportSvgButton_Click", form, System.EventArgs.Empty);
+            System.Globalization.CultureInfo.CurrentCulture = culture;
             string svg = Clipboard.GetText();
             System.Xml.Linq.XDocument.Parse(svg);
             int width = spectrogram.Bitmap.Width / 2;
             double b = spectrogram.GetPositionY(400), e = spectrogram.GetPositionY(800);
             Assert.Contains("<rect id=\"background\" x=\"0\" y=\"0\" width=\"" + width + "\"", svg);
-            Assert.Contains(string.Format("<path id=\"gear-one\" d=\"M {0},{1} {2},{3}\"", -width / 4f, (float)(b - (e - b) / 4),
+            Assert.Contains(string.Format(System.Globalization.CultureInfo.InvariantCulture, "<path id=\"gear-one\" d=\"M {0},{1} {2},{3}\"", -width / 4f, (float)(b - (e - b) / 4),
                 width + width / 4f, (float)(e + (e - b) / 4)), svg);
             form.Close();
         }
