@@ -542,6 +542,7 @@ namespace MotornoiseAnalyzeHelper
             // Stops the old loop before replacing it, so it does not keep playing.
             if (waveModifier != null)
                 waveModifier.Stop();
+            isPlaying = false;
             waveModifier = loadWave(path);
             spectrogram.Update(waveModifier);
             updateLines();
