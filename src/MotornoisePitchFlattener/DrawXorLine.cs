@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
@@ -190,8 +191,11 @@ namespace MotornoisePitchFlattener
             bitmap1px.UnlockBits(bmdHor);
 
             Graphics g = Graphics.FromImage(this.bitmap);
+            g.CompositingMode = CompositingMode.SourceCopy;
+            g.SetClip(new Rectangle(pos, 0, 1, bitmap1px.Height));
             g.DrawImage(bitmap1px, pos, 0, 1, bitmap1px.Height);
             g.Dispose();
+            bitmap1px.Dispose();
         }
         /// <summary>
         /// 横線の描写
@@ -216,8 +220,11 @@ namespace MotornoisePitchFlattener
             bitmap1px.UnlockBits(bmdHor);
 
             Graphics g = Graphics.FromImage(this.bitmap);
+            g.CompositingMode = CompositingMode.SourceCopy;
+            g.SetClip(new Rectangle(0, pos, bitmap1px.Width, 1));
             g.DrawImage(bitmap1px, 0, pos, bitmap1px.Width, 1);
             g.Dispose();
+            bitmap1px.Dispose();
         }
     }
 }
